@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public static class LorvitorInitializePlayerAI
+{
+	[RuntimeInitializeOnLoadMethod]
+	static void RunPlayerAI() 
+	{
+	}
+}
