@@ -1,6 +1,7 @@
 // Stand-in for the game's log server (WriteLog.php) and the Google Form: prints each request's path and query
 // and its form fields, one a line, and answers 200 with the body it received.
 using System;
+using System.Collections.Specialized;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -15,7 +16,7 @@ while (true)
 	HttpListenerContext context = listener.GetContext();
 	string body = new StreamReader(context.Request.InputStream).ReadToEnd();
 	Console.WriteLine(context.Request.Url.PathAndQuery);
-	var form = HttpUtility.ParseQueryString(body);
+	NameValueCollection form = HttpUtility.ParseQueryString(body);
 	foreach (string field in form)
 		Console.WriteLine("\t" + field + " = " + form[field]);
 	context.Response.Close(Encoding.UTF8.GetBytes(body), false);
