@@ -152,9 +152,7 @@ public class SendToGoogle : MonoBehaviour
 		form.AddField("entry.1856912743", RealAccuracy);	/* REAL Accuracy */
 
 
-		byte[] rawData = form.data;
-
-		WWW www = new WWW(BASE_URL, rawData);
+		WWW www = new WWW(BASE_URL, form.data);
 
 		Debug.LogFormat ("<color=green>Data sent to google</color>");
 		yield return www;
